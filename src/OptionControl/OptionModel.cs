@@ -77,11 +77,11 @@ namespace UpdaterWPF.Options
                 var value = GetFieldValue(key);
                 if(value!=null)
                 {
-                    var pattern = "(" + key + ")(=)(.*)";
+                    var pattern = "(" + key + ")(=)(.*)\r\n";
                    Text= Regex.Replace(Text, pattern, "$1=" + value+"\r\n");
                 }
             }
-            using (var assetOutput = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + @"system\Option.ini", false, Encoding.UTF8))
+            using (var assetOutput = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system", "Option.ini"), false, Encoding.UTF8))
             {
                 assetOutput.Write(Text);
             }
@@ -114,12 +114,16 @@ namespace UpdaterWPF.Options
             {
                 return this.StartupFullScreen;
             }
+            else if (fieldName == "RefreshRate")
+            {
+                return this.RefreshRate;
+            }
             
             return null;
         }
         public void GetOptionData(string path)
         {
-            using (StreamReader reader = new StreamReader(path + @"\Option.ini", Encoding.UTF8))
+            using (StreamReader reader = new StreamReader(Path.Combine(path, "Option.ini"), Encoding.UTF8))
             {
                 this.Text = reader.ReadToEnd();
             }
@@ -159,6 +163,9 @@ namespace UpdaterWPF.Options
                     break;
                 case "IsKeepMinFrameRate":
                     IsKeepMinFrameRate = fieldValue;
+                    break;
+                case "RefreshRate":
+                    RefreshRate = fieldValue;
                     break;
               
             }
