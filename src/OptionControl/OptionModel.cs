@@ -81,9 +81,9 @@ namespace UpdaterWPF.Options
                    Text= Regex.Replace(Text, pattern, "$1=" + value+"\r\n");
                 }
             }
-            using (var assetOutput = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system", "Option.ini"), false, Encoding.UTF8))
+            using (var writer = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system", "Option.ini"), false, Encoding.UTF8))
             {
-                assetOutput.Write(Text);
+                writer.Write(Text);
             }
         }
         private string GetFieldValue(string fieldName)
